@@ -1,4 +1,3 @@
-using Boss.Becky.Momies;
 using Init.Story;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Boss.Moskitor;
-using DependencyInjector;
 using Enemies;
 using Init.Story;
 using Marks;

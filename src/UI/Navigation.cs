@@ -116,8 +116,8 @@ namespace UI
 	        PlayerPrefs.Save();
 
 	        // The narration is marked seen before loading, so it replaces a menu load only once.
-	        // The redirect is skipped in the LightTelnero2016 version.
-	        if (Story.Instance != null && levelName == N_Menu && Story.NarrationScene != string.Empty && !Story.Instance.HasSeenNarration(Story.NarrationScene) && GameMode.Version != GameMode.Versions.LightTelnero2016)
+	        // The redirect is skipped in the LightAubonne2016 version.
+	        if (Story.Instance != null && levelName == N_Menu && Story.NarrationScene != string.Empty && !Story.Instance.HasSeenNarration(Story.NarrationScene) && GameMode.Version != GameMode.Versions.LightAubonne2016)
 	        {
 	            levelName = Story.NarrationScene;
 	            Story.Instance.SetNarrationDone(Story.NarrationScene);

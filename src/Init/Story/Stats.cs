@@ -356,18 +356,18 @@ namespace Init.Story
             FireStatsUpdatedEvent(key, previousTotalValue, 0, previousGameValue, 0);
         }
 
-        public int GetInGameBonusCount(string bonusName, bool onlyCurrentWave)
+        public int GetInGameBonusCount(string bonusName, bool onlyCurrentWave = true)
         {
             var key = InGameBonusKey + bonusName;
             return GetCount(key, onlyCurrentWave);
         }
 
-        public int GetKillCount(bool onlyCurrentWave)
+        public int GetKillCount(bool onlyCurrentWave = true)
         {
             return GetCount(TotalEnemiesKilledKey, onlyCurrentWave);
         }
 
-        public int GetKillCount(Enemy.EnemiesTypes type, bool onlyCurrentWave)
+        public int GetKillCount(Enemy.EnemiesTypes type, bool onlyCurrentWave = true)
         {
             // Sums levels 0, 1, 2 and so on up to the first missing level: with only levels 0 and
             // 2 recorded, level 2 is not counted.
@@ -394,7 +394,7 @@ namespace Init.Story
             return GetCount(enemyKey, onlyCurrentWave);
         }
 
-        public int GetDamageCount(bool onlyCurrentWave)
+        public int GetDamageCount(bool onlyCurrentWave = true)
         {
             // Reverses the scaling in AddKill and truncates: 12345 stored gives 123.
             return (int) (GetCount(DamageDoneKey, onlyCurrentWave) / 100f);
@@ -425,7 +425,7 @@ namespace Init.Story
             return allBonus;
         }
 
-        public int GetMetalCount(bool onlyCurrentWave)
+        public int GetMetalCount(bool onlyCurrentWave = true)
         {
             return GetCount(MetalEarnedKey, onlyCurrentWave);
         }
@@ -441,7 +441,7 @@ namespace Init.Story
             return GetCount(key, onlyCurrentWave);
         }
 
-        public int GetBulletShotCount(bool onlyCurrentWave)
+        public int GetBulletShotCount(bool onlyCurrentWave = true)
         {
             return GetCount(BulletShotKey, onlyCurrentWave);
         }
@@ -461,27 +461,27 @@ namespace Init.Story
             return GetCount(HitStreakKey, onlyCurrentWave);
         }
 
-        public int GetMaxStreak(bool onlyCurrentWave)
+        public int GetMaxStreak(bool onlyCurrentWave = true)
         {
             return GetCount(MaxHitStreakKey, onlyCurrentWave);
         }
 
-        public int GetZeroAmmo(bool onlyCurrentWave)
+        public int GetZeroAmmo(bool onlyCurrentWave = true)
         {
             return GetCount(ZeroAmmoKey, onlyCurrentWave);
         }
 
-        public int GetAmmoCollected(bool onlyCurrentWave)
+        public int GetAmmoCollected(bool onlyCurrentWave = true)
         {
             return GetCount(AmmoCollectedKey, onlyCurrentWave);
         }
 
-        public int GetTiltsCount(bool onlyCurrentWave)
+        public int GetTiltsCount(bool onlyCurrentWave = true)
         {
             return GetCount(TiltsKey, onlyCurrentWave);
         }
 
-        public int GetTrucksGeneratedCount(bool onlyCurrentWave)
+        public int GetTrucksGeneratedCount(bool onlyCurrentWave = true)
         {
             return GetCount(TotalTrucksGeneratedKey, onlyCurrentWave);
         }
@@ -492,33 +492,33 @@ namespace Init.Story
             return GetCount(truckKey, onlyCurrentWave);
         }
 
-        public int GetTrucksCollectedCount(bool onlyCurrentWave)
+        public int GetTrucksCollectedCount(bool onlyCurrentWave = true)
         {
             return GetCount(TotalTrucksCollectedKey, onlyCurrentWave);
         }
 
-        public int GetTrucksCollectedCount(BulletPool.BulletType type, bool onlyCurrentWave)
+        public int GetTrucksCollectedCount(BulletPool.BulletType type, bool onlyCurrentWave = true)
         {
             var truckKey = type + TrucksCollectedKey;
             return GetCount(truckKey, onlyCurrentWave);
         }
 
-        public int GetWallDamage(bool onlyCurrentWave)
+        public int GetWallDamage(bool onlyCurrentWave = true)
         {
             return GetCount(WallDamageKey, onlyCurrentWave);
         }
 
-        public int GetSpiderMamaPerfectCount(bool onlyCurrentWave)
+        public int GetSpiderMamaPerfectCount(bool onlyCurrentWave = true)
         {
             return GetCount(SpiderMamaPerfectKey, onlyCurrentWave);
         }
 
-        public int GetBigGunCratesCollected(bool onlyCurrentWave)
+        public int GetBigGunCratesCollected(bool onlyCurrentWave = true)
         {
             return GetCount(BigGunCratesKey, onlyCurrentWave);
         }
 
-        public int GetSpecialAbilityCratesCollected(bool onlyCurrentWave)
+        public int GetSpecialAbilityCratesCollected(bool onlyCurrentWave = true)
         {
             return GetCount(SpecialAbilitiesCratesKey, onlyCurrentWave);
         }

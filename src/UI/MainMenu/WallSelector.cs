@@ -36,7 +36,7 @@ namespace UI.MainMenu
             get
             {
                 // With nothing saved, the default wall name depends on GameMode.Version.
-                return PlayerPrefs.GetString("SelectedWall", global::Init.GameMode.Version == global::Init.GameMode.Versions.LightTelnero2016 ? "MAIN GATE" : "MAIN WALL");
+                return PlayerPrefs.GetString("SelectedWall", global::Init.GameMode.Version == global::Init.GameMode.Versions.LightAubonne2016 ? "MAIN GATE" : "MAIN WALL");
             }
 
             set

@@ -2,7 +2,6 @@
  * Sends StepInVerified whenever the recycler's ammo type changes. The new type and colour are
  * ignored.
  */
-using Player.BulletPool;
 using Player.Recycler;
 using UnityEngine;
 
