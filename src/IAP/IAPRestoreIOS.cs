@@ -8,8 +8,9 @@ namespace IAP
 
 		private void Start()
 		{
-			// Starts hidden.
-			gameObject.SetActive(false);
+			// Hidden except on iOS.
+			if (Application.platform != RuntimePlatform.IPhonePlayer)
+				gameObject.SetActive(false);
 		}
 
 		/// <summary>
