@@ -21,11 +21,15 @@ public static class Program
         };
 
         var boot = new GameObject("Boot");
-        boot.AddComponent<GameMode>().ParamVersion = GameMode.Versions.Full;
+        boot.SetActive(false);
+        var gameMode = boot.AddComponent<GameMode>();
+        gameMode.ParamTargetGroup = GameMode.TargetGroups.Mobile;
+        gameMode.ParamVersion = GameMode.Versions.Full;
         boot.AddComponent<Navigation>();
         new GameObject("Story").AddComponent<InMenuStory>().gameObject.AddComponent<WaitForMe>();
         new GameObject("Sound").AddComponent<WaitForMe>();
         boot.AddComponent<GameLoader>();
+        boot.SetActive(true);
 
         Engine.Run(3);
         Debug.Log("Active scene: " + SceneManager.GetActiveScene().name);

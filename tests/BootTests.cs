@@ -10,11 +10,13 @@ public class BootTests : GameTest
     private static void Boot()
     {
         var boot = new GameObject("Boot");
+        boot.SetActive(false);
         boot.AddComponent<GameMode>().ParamVersion = GameMode.Versions.Full;
         boot.AddComponent<Navigation>();
         new GameObject("A").AddComponent<WaitForMe>();
         new GameObject("B").AddComponent<WaitForMe>();
         boot.AddComponent<GameLoader>();
+        boot.SetActive(true);
         Engine.Run(2);
     }
 
