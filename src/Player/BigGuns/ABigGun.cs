@@ -1,12 +1,11 @@
 /*
- * Base of the ship's big guns. A gun starts full (Rounds = MaxRounds); each Fire spends one round.
- * Rounds come back only from big gun crates (Reload), which raises OnBigGunCrateEarned.
+ * Base of the ship's big guns; Rounds, Fire and Reload come from ARoundsWeapon.
+ * A big gun crate (Reload) raises OnBigGunCrateEarned.
  */
-using UnityEngine;
 
 namespace Player.BigGuns
 {
-	public abstract class ABigGun : MonoBehaviour
+	public abstract class ABigGun : ARoundsWeapon
 	{
 		public enum BigGunType
 		{
@@ -27,39 +26,11 @@ namespace Player.BigGuns
 		public static BigGunType SelectedBigGun = BigGunType.NONE;
 
 		public BigGunType Type;
-		public int MaxRounds;
 
-		public int Rounds { get; private set; }
-
-		protected void Awake()
+		protected override void CrateEarned()
 		{
-			this.Rounds = this.MaxRounds;
-		}
-
-		/// <summary>
-		/// Adds a crate's rounds, never above MaxRounds.
-		/// </summary>
-		public void Reload(int nb)
-		{
-			this.Rounds = Mathf.Min(this.Rounds + nb, this.MaxRounds);
-
 			if (OnBigGunCrateEarned != null)
 				OnBigGunCrateEarned(this.Type);
 		}
-
-		/// <summary>
-		/// False, and nothing shot, when no round is left.
-		/// </summary>
-		public bool Fire()
-		{
-			if (this.Rounds <= 0)
-				return false;
-
-			--this.Rounds;
-			Shoot();
-			return true;
-		}
-
-		protected abstract void Shoot();
 	}
 }

@@ -1,13 +1,11 @@
 /*
- * Base of the ship's special abilities. An ability starts full (Rounds = MaxRounds); each Fire
- * spends one round. Rounds come back only from ability crates (Reload), which raises
- * OnAbilityCrateEarned.
+ * Base of the ship's special abilities; Rounds, Fire and Reload come from ARoundsWeapon.
+ * An ability crate (Reload) raises OnAbilityCrateEarned.
  */
-using UnityEngine;
 
 namespace Player.SpecialAbilities
 {
-	public abstract class ASpecialAbility : MonoBehaviour
+	public abstract class ASpecialAbility : ARoundsWeapon
 	{
 		public enum SpecialAbilities
 		{
@@ -27,39 +25,11 @@ namespace Player.SpecialAbilities
 		public static SpecialAbilities SelectedSpecialAbility = SpecialAbilities.NONE;
 
 		public SpecialAbilities Type;
-		public int MaxRounds;
 
-		public int Rounds { get; private set; }
-
-		protected void Awake()
+		protected override void CrateEarned()
 		{
-			this.Rounds = this.MaxRounds;
-		}
-
-		/// <summary>
-		/// Adds a crate's rounds, never above MaxRounds.
-		/// </summary>
-		public void Reload(int nb)
-		{
-			this.Rounds = Mathf.Min(this.Rounds + nb, this.MaxRounds);
-
 			if (OnAbilityCrateEarned != null)
 				OnAbilityCrateEarned(this.Type);
 		}
-
-		/// <summary>
-		/// False, and nothing used, when no round is left.
-		/// </summary>
-		public bool Fire()
-		{
-			if (this.Rounds <= 0)
-				return false;
-
-			--this.Rounds;
-			Shoot();
-			return true;
-		}
-
-		protected abstract void Shoot();
 	}
 }
