@@ -21,7 +21,6 @@ public class AreaB_MarksTests : GameTest
 
 	public AreaB_MarksTests() { Stats.Instance.Init(); }
 
-	static T C<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 	static Mark M(Type t) => (Mark)new GameObject(t.Name).AddComponent(t);
 	// The engine clicks only interactable buttons.
 	static void Click(Selectable b) { if (b.IsInteractable()) ((Button)b).onClick.Invoke(); }
@@ -29,17 +28,17 @@ public class AreaB_MarksTests : GameTest
 
 	static (RewardsViewFiller, RewardDescriptionPanel) Menu(params MarkData[] marks)
 	{
-		C<InMenuStory>();
-		var cell = C<Button>().gameObject.AddComponent<Reward>();
-		cell.State = C<Text>();
+		Make<InMenuStory>();
+		var cell = Make<Button>().gameObject.AddComponent<Reward>();
+		cell.State = Make<Text>();
 		cell.State.transform.SetParent(cell.transform);
-		var p = C<RewardDescriptionPanel>();
-		p.Icon = C<Image>(); p.LevelIcon = C<Image>(); p.RewardImage = C<Image>();
-		p.Name = C<Text>(); p.Description = C<Text>(); p.Amount = C<Text>(); p.RewardText = C<Text>();
-		p.RewardAnimator = C<Animator>(); p.RewardButton = C<Button>();
+		var p = Make<RewardDescriptionPanel>();
+		p.Icon = Make<Image>(); p.LevelIcon = Make<Image>(); p.RewardImage = Make<Image>();
+		p.Name = Make<Text>(); p.Description = Make<Text>(); p.Amount = Make<Text>(); p.RewardText = Make<Text>();
+		p.RewardAnimator = Make<Animator>(); p.RewardButton = Make<Button>();
 		p.RewardButton.onClick.AddListener(p.OnUiClickedCollected);
-		var f = C<Common.GridLayoutExpender>().gameObject.AddComponent<RewardsViewFiller>();
-		f.MarkDataList = marks; f.RewardViewPrefab = cell; f.TopNavigationItem = C<Button>(); f.DescriptionPanel = p;
+		var f = Make<Common.GridLayoutExpender>().gameObject.AddComponent<RewardsViewFiller>();
+		f.MarkDataList = marks; f.RewardViewPrefab = cell; f.TopNavigationItem = Make<Button>(); f.DescriptionPanel = p;
 		Engine.Step();
 		return (f, p);
 	}
@@ -47,7 +46,7 @@ public class AreaB_MarksTests : GameTest
 	[Fact]
 	public void GameEndDistributesTheObtainedMarks()
 	{
-		var gen = C<MarksGenerator>();
+		var gen = Make<MarksGenerator>();
 		foreach (var t in new[] { typeof(AwayMark), typeof(MingyMark), typeof(JustInTimeMark) })
 		{
 			var m = M(t);
@@ -57,7 +56,7 @@ public class AreaB_MarksTests : GameTest
 		int given = -1;
 		MarksGenerator.MarkDistributionEvent h = n => given = n;
 		MarksGenerator.OnMarkDistribution += h;
-		C<MainBase>(); C<WinOrLossController>();
+		Make<MainBase>(); Make<WinOrLossController>();
 		Engine.Step();
 		MarksGenerator.OnMarkDistribution -= h;
 		gen.gameObject.SetActive(false);
@@ -159,11 +158,11 @@ public class AreaB_MarksTests : GameTest
 	[InlineData(typeof(SAFanMark), 2, 2, 0f, false)]
 	public void ShipMarkRules(Type type, int max, int fired, float value, bool obtained)
 	{
-		var r = C<Player.Recycler.Recycler>();
+		var r = Make<Player.Recycler.Recycler>();
 		r.AmmoCapacity = 20; r.InitialAmmo = (int)value; r.Reset();
 		MainBase.FinalBaseHealth = value;
-		var ship = C<SpaceShip>();
-		var gun = C<Gun>();
+		var ship = Make<SpaceShip>();
+		var gun = Make<Gun>();
 		var ab = gun.gameObject.AddComponent<Ability>();
 		gun.transform.SetParent(ship.transform);
 		if (value > 0) { gun.Type = ABigGun.BigGunType.SUPERSHOT; ab.Type = ASpecialAbility.SpecialAbilities.BLAST; }

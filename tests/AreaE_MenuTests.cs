@@ -22,7 +22,6 @@ public class AreaE_MenuTests : GameTest
 {
 	public AreaE_MenuTests() { AudioController.MuteSound(false); }
 
-	static T Make<T>(string n = "o") where T : Component => new GameObject(n).AddComponent<T>();
 	static GameObject Selected => EventSystem.current.currentSelectedGameObject;
 	static string Scene => SceneManager.GetActiveScene().name;
 

@@ -29,4 +29,6 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         Environment.SetEnvironmentVariable("GAME_PLATFORM", null);
     }
+
+    protected static T Make<T>(string name = "o") where T : Component => new GameObject(name).AddComponent<T>();
 }
