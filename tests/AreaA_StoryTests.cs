@@ -211,6 +211,15 @@ public class AreaA_StoryTests : GameTest
         Assert.Equal(new[] { 7, 0 }, new[] { st.GetWallDamage(false), st.GetWallDamage() });
     }
 
+    [Fact]
+    public void KillCountSumsEveryLevelOfOneTypeOnly()
+    {
+        var st = Stats.Instance; st.Init();
+        foreach (var lvl in new[] { 0, 1, 2 }) st.AddKill(Enemies.Enemy.EnemiesTypes.SpiderMama, lvl, 1);
+        st.AddKill(Enemies.Enemy.EnemiesTypes.SpiderBaby, 1, 1);
+        Assert.Equal(3, st.GetKillCount(Enemies.Enemy.EnemiesTypes.SpiderMama));
+    }
+
     [Theory]
     [InlineData("hhmh", 1, 2, 2)]
     [InlineData("hhh|h", 1, 1, 4)]

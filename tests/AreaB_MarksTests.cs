@@ -16,7 +16,6 @@ using static Player.BulletPool;
 
 public class AreaB_MarksTests : GameTest
 {
-	class Gun : ABigGun { protected override void Shoot() { } }
 	class Ability : ASpecialAbility { protected override void Shoot() { } }
 
 	public AreaB_MarksTests() { Stats.Instance.Init(); }
@@ -161,14 +160,14 @@ public class AreaB_MarksTests : GameTest
 		var r = Make<Player.Recycler.Recycler>();
 		r.AmmoCapacity = 20; r.InitialAmmo = (int)value; r.Reset();
 		MainBase.FinalBaseHealth = value;
-		var ship = Make<SpaceShip>();
-		var gun = Make<Gun>();
+		var ship = Make<SpaceShip>(); ship.BulletPool = Pool(max);
+		var gun = Make<VulcainGun>();
 		var ab = gun.gameObject.AddComponent<Ability>();
 		gun.transform.SetParent(ship.transform);
-		if (value > 0) { gun.Type = ABigGun.BigGunType.SUPERSHOT; ab.Type = ASpecialAbility.SpecialAbilities.BLAST; }
+		if (value > 0) ab.Type = ASpecialAbility.SpecialAbilities.BLAST; else gun.Type = ABigGun.BigGunType.NONE;
 		gun.MaxRounds = ab.MaxRounds = max; gun.Reload(max); ab.Reload(max);
 		for (int i = 0; i < fired; i++) { gun.Fire(); ab.Fire(); }
-		ship.EquipWeapons(ABigGun.BigGunType.SUPERSHOT, ASpecialAbility.SpecialAbilities.BLAST);
+		ship.EquipWeapons(ABigGun.BigGunType.VULCAIN_GUN, ASpecialAbility.SpecialAbilities.BLAST);
 		Assert.Equal(obtained, M(type).Obtained());
 	}
 

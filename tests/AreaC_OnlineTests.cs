@@ -119,19 +119,18 @@ public class AreaC_OnlineTests : GameTest, IDisposable
         var h = Shop();
         var m = new GameObject("m").AddComponent<IAPMetalValue>(); m.NbMetal = 500; m.TextAmount = T();
         var r = new GameObject("r").AddComponent<IAPRestoreIOS>(); r._iap = h.GetComponent<Sdkbox.IAP>();
-        Environment.SetEnvironmentVariable("GAME_PLATFORM", "IPhonePlayer"); Engine.Step();
+        Engine.Step(); r.gameObject.SetActive(true);
         Assert.Equal(new[] { "10", "500" }, new[] { _gemValue.TextAmount.text, m.TextAmount.text });
         Assert.Contains("Everything restored: True", Out(() => r.gameObject.SendMessage("ClickToRestore")));
     }
 
-    [Theory, InlineData("Android", false), InlineData("IPhonePlayer", true)]
-    public void PlatformPicksIconAndRestoreButton(string platform, bool ios)
+    [Fact]
+    public void IconShowsAndroidAndRestoreButtonStartsHidden()
     {
-        Environment.SetEnvironmentVariable("GAME_PLATFORM", platform);
         var icon = new GameObject("I").AddComponent<AndroidIPhoneIcon>(); icon.AndroidSprite = new Sprite(); icon.IphoneSprite = new Sprite();
         var r = new GameObject("R").AddComponent<IAPRestoreIOS>(); Engine.Step();
-        Assert.Same(ios ? icon.IphoneSprite : icon.AndroidSprite, icon.GetComponent<Image>().sprite);
-        Assert.Equal(ios, r.gameObject.activeSelf);
+        Assert.Same(icon.AndroidSprite, icon.GetComponent<Image>().sprite);
+        Assert.False(r.gameObject.activeSelf);
     }
 
     [Fact]

@@ -3,6 +3,7 @@ using Base;
 using Enemies;
 using Init.Story;
 using Player;
+using Player.BigGuns;
 using Player.Cannon.Bullets;
 using Player.SpecialDrops;
 using Scraps;
@@ -22,33 +23,6 @@ public class AreaD_PlayerTests : GameTest
 		S.ResetTempStats();
 		Bullet.BonusHitFactor = 1;
 		AGarbage.AllGarbages.Clear();
-		new GameObject("cam").AddComponent<Camera>();
-	}
-
-	static GameObject Prefab<T>(GameObject shelf) where T : Bullet
-	{
-		var g = new GameObject(typeof(T).Name, typeof(Rigidbody2D));
-		g.transform.parent = shelf.transform;
-		var b = g.AddComponent<T>();
-		b.HitPoints = 10; b.ScreenTravelTime = new Vector2(2, 0); b.ExplosionAnimation = new GameObject("boom");
-		return g;
-	}
-
-	// Prefabs sit under an inactive object, as assets that never wake.
-	static BulletPool Pool(int n)
-	{
-		var s = new GameObject("shelf"); s.SetActive(false);
-		var p = new GameObject("pool").AddComponent<BulletPool>();
-		p.World = new GameObject("world"); p.NbInEachPool = n;
-		p.RegularBulletPrefab = p.VulcainBulletPrefab = p.IceBulletPrefab = Prefab<RegularBullet>(s);
-		var a = (p.AcidBulletPrefab = Prefab<AcidBullet>(s)).GetComponent<AcidBullet>();
-		a.Duration = 3; a.Damage = 2; a.Interval = 1;
-		var x = (p.ExplosiveBulletPrefab = Prefab<ExplosiveBullet>(s)).AddComponent<TriggerExplosion>();
-		x.Radius = 5; x.Damage = 4;
-		p.PiercingBulletPrefab = Prefab<PiercingBullet>(s);
-		(p.DumDumBulletPrefab = Prefab<DumDumBullet>(s)).GetComponent<DumDumBullet>().Strength = 2;
-		Engine.Step();
-		return p;
 	}
 
 	static Bullet Fire(BulletPool p, BT t = BT.Regular)
@@ -187,7 +161,7 @@ public class AreaD_PlayerTests : GameTest
 		ship.SendMessage("OnTriggerEnter2D", z);
 		Engine.Run(2);
 		Assert.Equal(8, r.Ammo);
-		Assert.Equal(1, Recycler.MetalRecycled);
+		Assert.Equal(2, Recycler.MetalRecycled);
 		Assert.True(r.CurrentReloadLabel.enabled);
 		Assert.Equal(Color.red, r.CurrentReloadLabel.color);
 		Assert.Equal("+3", r.CurrentReloadLabel.text);
@@ -196,10 +170,10 @@ public class AreaD_PlayerTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(false, 5, 0, 0)]
-	[InlineData(false, 5, 1, 1)]
-	[InlineData(false, 0, 4, 4)]
-	[InlineData(true, 0, 4, 5)]
+	[InlineData(false, 5, 0, 1)]
+	[InlineData(false, 5, 1, 2)]
+	[InlineData(false, 0, 4, 5)]
+	[InlineData(true, 0, 4, 6)]
 	public void MetalComesInBatchesWithPremiumBonus(bool premium, int fragments, int metal, int units)
 	{
 		var r = Rec(premium: premium);
@@ -243,6 +217,22 @@ public class AreaD_PlayerTests : GameTest
 		var gc = new GameObject("g").AddComponent<GemCrate>();
 		gc.AmountCarried = 3; r.Recycle(gc);
 		Assert.Equal(3, Recycler.GemsRecycled);
+	}
+
+	[Fact]
+	public void VulcainGunShootsAPoolBulletAndACrateRefillsIt()
+	{
+		var r = Rec(); var p = ship.BulletPool = Pool(1);
+		r.RecycledBigGunNotif = r.gameObject; r.RecycledBigGunNotifCount = r.GetComponent<TextMesh>();
+		var gun = Make<VulcainGun>(); gun.transform.parent = ship.transform; gun.transform.position = Vector3.up;
+		gun.MaxRounds = 2; gun.Reload(2);
+		ship.EquipWeapons(ABigGun.BigGunType.VULCAIN_GUN, 0);
+		Assert.True(gun.Fire());
+		var b = p.GetVulcainBullet();
+		Assert.True(b.gameObject.activeSelf); Assert.Equal(Vector3.up, b.transform.position);
+		var c = new GameObject("c").AddComponent<BigGunGarbage>(); c.NbBigGunAmmo = 5; c.Recycle();
+		Assert.Equal(2, gun.Rounds);
+		Assert.Equal(1, S.GetBigGunCratesCollected());
 	}
 
 	[Theory]

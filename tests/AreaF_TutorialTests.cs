@@ -32,7 +32,6 @@ public class AreaF_TutorialTests : GameTest
 		public override void WorkStepIn() => L += "I";
 		public override void WorkStepOut() => L += "O";
 	}
-	public class Gun : ABigGun { protected override void Shoot() { } }
 	public class Ab : ASpecialAbility { protected override void Shoot() { } }
 
 	SpaceShip ship; Recycler rec; Collider2D zone; Text d;
@@ -70,8 +69,8 @@ public class AreaF_TutorialTests : GameTest
 
 	ARoundsWeapon[] Arm(bool gun, bool ab)
 	{
-		var g = W<Gun>(); var a = W<Ab>();
-		g.Type = ABigGun.BigGunType.TESLA_GUN; a.Type = ASpecialAbility.SpecialAbilities.BLAST;
+		var g = W<VulcainGun>(); var a = W<Ab>(); ship.BulletPool = Pool(1);
+		a.Type = ASpecialAbility.SpecialAbilities.BLAST;
 		ship.EquipWeapons(gun ? g.Type : 0, ab ? a.Type : 0);
 		return new ARoundsWeapon[] { g, a };
 	}

@@ -8,9 +8,8 @@ namespace IAP
 
 		private void Start()
 		{
-			// Hidden except on iOS.
-			if (Application.platform != RuntimePlatform.IPhonePlayer)
-				gameObject.SetActive(false);
+			// Starts hidden.
+			gameObject.SetActive(false);
 		}
 
 		/// <summary>

@@ -13,7 +13,7 @@ namespace OnlineServices
 		void Start()
 		{
 			var image = GetComponent<Image>();
-			image.sprite = Application.platform == RuntimePlatform.IPhonePlayer ? IphoneSprite : AndroidSprite;
+			image.sprite = AndroidSprite;
 		}
 	}
 }

@@ -378,7 +378,7 @@ namespace Init.Story
             while (Contains(enemyKey, onlyCurrentWave))
             {
                 nb += GetCount(enemyKey, onlyCurrentWave);
-                enemyKey = type + (i+1) + EnemyKilledKey;
+                enemyKey = type + (i+1).ToString() + EnemyKilledKey;
                 ++i;
             }
 

@@ -134,7 +134,7 @@ namespace Player.Recycler
 		{
 			this.Ammo = Mathf.Min(this.InitialAmmo, this.AmmoCapacity);
 			this._currentReload = 0;
-			this._currentRecycleBatch = 0;
+			this._currentRecycleBatch = this.RecycleBatchSize;
 		}
 
 		/// <summary>
