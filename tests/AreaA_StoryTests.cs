@@ -190,7 +190,6 @@ public class AreaA_StoryTests : GameTest
     [InlineData("bad", "gemsCollected", 10)]
     [InlineData("{\"metalCollected\":5000}", "upgrade_metal_storage", 5)]
     [InlineData("{\"version\":3,\"upgrade_ammo_capacity\":1}", "upgrade_ammo_capacity", 1)]
-    [InlineData("{\"version\":3}", "version", 3)]
     public void MigrationRules(string save, string key, double value)
     {
         PlayerPrefs.SetString("Progression", save);

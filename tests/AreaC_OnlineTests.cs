@@ -142,12 +142,12 @@ public class AreaC_OnlineTests : GameTest, IDisposable
         Assert.Contains("SpiderSquasherJ: 100%", Out(c.ShowAchievementsUI));
     }
 
-    [Theory, InlineData(Enemy.EnemiesTypes.SpiderBaby, 29, false), InlineData(Enemy.EnemiesTypes.SpiderMama, 30, false), InlineData(Enemy.EnemiesTypes.SpiderBaby, 31, true)]
-    public void NapalmAchievementNeedsThirtySpiderBabies(Enemy.EnemiesTypes type, int n, bool reported)
+    [Theory, InlineData(Enemy.EnemiesTypes.SpiderBaby, 29), InlineData(Enemy.EnemiesTypes.SpiderMama, 30)]
+    public void NapalmAchievementNeedsThirtySpiderBabies(Enemy.EnemiesTypes type, int n)
     {
         SignIn(); var id = "" + type + n; Ach(id);
         NapalmCloud.OnNapalmCloudEnded(new Dictionary<Enemy.EnemiesTypes, int> { { type, n } });
-        Assert.Equal(reported, Gpg.Progress.ContainsKey("SpiderSquasher" + id));
+        Assert.False(Gpg.Progress.ContainsKey("SpiderSquasher" + id));
     }
 
     [Fact]

@@ -118,7 +118,6 @@ namespace UnityEngine
                 go.KeepOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
 
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
@@ -160,9 +159,7 @@ namespace UnityEngine
         }
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Transform transform => (Transform)Components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
 
         public bool activeInHierarchy
@@ -277,8 +274,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value)
             => Deliver(methodName, value, true, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => Deliver(methodName, null, false, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-            => Deliver(methodName, value, true, options);
 
         // Calls the method of that name on every script of this object, with or without the value as it takes.
         private void Deliver(string methodName, object value, bool hasValue, SendMessageOptions options)
@@ -310,7 +305,6 @@ namespace UnityEngine
             var clone = new GameObject(source.name);
             clone._activeSelf = source._activeSelf;
             clone.tag = source.tag;
-            clone.layer = source.layer;
             map[source] = clone;
             var pairs = new List<KeyValuePair<Component, Component>>();
             foreach (var component in source.Components)
@@ -411,7 +405,6 @@ namespace UnityEngine
 
         public bool CompareTag(string value) => gameObject.CompareTag(value);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
@@ -419,8 +412,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
         public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-            => gameObject.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -441,7 +432,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => EnabledField && !IsDestroyed && gameObject.activeInHierarchy;
     }
 
     public class YieldInstruction
@@ -594,8 +584,6 @@ namespace UnityEngine
             => Invocations.Add(new Invocation { Method = methodName, Due = Time.CurrentTime + time, Rate = repeatRate });
         public void CancelInvoke() => Invocations.Clear();
         public void CancelInvoke(string methodName) => Invocations.RemoveAll(i => i.Method == methodName);
-        public bool IsInvoking() => Invocations.Count > 0;
-        public bool IsInvoking(string methodName) => Invocations.Any(i => i.Method == methodName);
 
         internal void RunInvocations()
         {
@@ -633,7 +621,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(IEnumerator routine) => StopCoroutine(Coroutines.FirstOrDefault(c => c.Root == routine));
 
         public void StopAllCoroutines()
         {
@@ -652,7 +639,6 @@ namespace UnityEngine
             Coroutines.RemoveAll(c => c.Done);
         }
 
-        public static void print(object message) => Debug.Log(message);
     }
 
     /// <summary>

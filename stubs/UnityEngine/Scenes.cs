@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public string name { get; private set; }
-        public bool IsValid() => !string.IsNullOrEmpty(name);
     }
 
     public enum LoadSceneMode

@@ -10,13 +10,9 @@ namespace UnityEngine
     {
         internal static double CurrentTime;
         private static double _unscaledTime;
-        public static float time => (float)CurrentTime;
-        public static float unscaledTime => (float)_unscaledTime;
-        public static float realtimeSinceStartup => (float)_unscaledTime;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void BeginFrame(float dt)
@@ -44,8 +40,6 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> Pending = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> Down = new HashSet<KeyCode>();
         public static bool GetKeyDown(KeyCode key) => Down.Contains(key);
-        public static bool GetKey(KeyCode key) => Down.Contains(key);
-        public static bool anyKeyDown => Down.Count > 0;
 
         /// <summary>
         /// Stand-in extra, not engine API: the key reads as pressed during the next frame step.
@@ -137,16 +131,6 @@ namespace UnityEngine
             data.Ints[key] = value;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-            => Data.Floats.TryGetValue(key, out var value) ? value : defaultValue;
-
-        public static void SetFloat(string key, float value)
-        {
-            var data = Data;
-            Remove(data, key);
-            data.Floats[key] = value;
-        }
-
         public static string GetString(string key, string defaultValue = "")
             => Data.Strings.TryGetValue(key, out var value) ? value : defaultValue;
 
@@ -162,8 +146,6 @@ namespace UnityEngine
             var data = Data;
             return data.Ints.ContainsKey(key) || data.Floats.ContainsKey(key) || data.Strings.ContainsKey(key);
         }
-
-        public static void DeleteKey(string key) => Remove(Data, key);
 
         public static void DeleteAll()
         {
@@ -183,12 +165,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
     }
 
@@ -201,7 +179,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string identifier => "com.example.game";
-        public static bool isEditor => false;
 
         // Android unless GAME_PLATFORM names another member (read on each call).
         public static RuntimePlatform platform
@@ -214,8 +191,6 @@ namespace UnityEngine
                     : RuntimePlatform.Android;
             }
         }
-
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
 
         public static string persistentDataPath
         {
@@ -260,7 +235,6 @@ namespace UnityEngine
         }
 
         public string text { get; set; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
         public override string ToString() => text;
     }
 
@@ -331,30 +305,6 @@ namespace UnityEngine
         public TooltipAttribute(string tooltip)
         {
             this.tooltip = tooltip;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public readonly string header;
-
-        public HeaderAttribute(string header)
-        {
-            this.header = header;
         }
     }
 }

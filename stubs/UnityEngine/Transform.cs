@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform ParentTransform;
         internal readonly List<Transform> Children = new List<Transform>();
@@ -19,9 +19,6 @@ namespace UnityEngine
         }
 
         public int childCount => Children.Count;
-        public Transform root => ParentTransform == null ? this : ParentTransform.root;
-        public Transform GetChild(int index) => Children[index];
-        public IEnumerator GetEnumerator() => Children.ToArray().GetEnumerator();
         public void SetParent(Transform p) => SetParent(p, true);
 
         // Keeps the world position and rotation unless worldPositionStays is false.
@@ -56,21 +53,6 @@ namespace UnityEngine
             set { localRotation = ParentTransform == null ? value : Quaternion.Inverse(ParentTransform.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 lossyScale
-            => ParentTransform == null ? localScale : Vector3.Scale(ParentTransform.lossyScale, localScale);
-
         public Vector3 TransformPoint(Vector3 point)
         {
             var local = localRotation * Vector3.Scale(localScale, point) + localPosition;
@@ -88,7 +70,6 @@ namespace UnityEngine
 
         // Around the axis in local space, like the engine's default Space.Self.
         public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
         internal virtual void CopyFrom(Transform other)
         {
@@ -170,13 +151,6 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public Vector2 position => new Vector2(x, y);
         public Vector2 size => new Vector2(width, height);
-        public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
-        public float xMin => x;
-        public float yMin => y;
-        public float xMax => x + width;
-        public float yMax => y + height;
-        public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
     }
 }

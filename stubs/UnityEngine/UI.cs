@@ -19,7 +19,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> _listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
         public override void RemoveAllListeners() { _listeners.Clear(); }
 
         public void Invoke()
@@ -33,7 +32,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
         public override void RemoveAllListeners() { _listeners.Clear(); }
 
         public void Invoke(T0 arg0)
@@ -66,7 +64,6 @@ namespace UnityEngine.EventSystems
             set { _current = value; }
         }
 
-        public GameObject firstSelectedGameObject { get; set; }
         public GameObject currentSelectedGameObject { get; private set; }
         protected void OnEnable() => _current = this;
 
@@ -86,7 +83,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public class MaskableGraphic : Graphic
@@ -96,7 +92,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text { get; set; } = string.Empty;
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
@@ -110,7 +105,6 @@ namespace UnityEngine.UI
         }
 
         public Sprite sprite { get; set; }
-        public Type type { get; set; }
         public float fillAmount { get; set; } = 1f;
     }
 
@@ -146,9 +140,7 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
         public Navigation navigation { get; set; } = Navigation.defaultNavigation;
         public Transition transition { get; set; } = Transition.ColorTint;
-        public Graphic targetGraphic { get; set; }
         public bool IsInteractable() => interactable && enabled;
-        public void Select() => EventSystem.current.SetSelectedGameObject(gameObject);
     }
 
     public class Button : Selectable
@@ -197,7 +189,6 @@ namespace UnityEngine.UI
             FixedRowCount
         }
 
-        public Constraint constraint { get; set; }
         public int constraintCount { get; set; } = 2;
         public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
         public Vector2 spacing { get; set; }

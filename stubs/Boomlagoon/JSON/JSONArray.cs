@@ -9,17 +9,6 @@ namespace Boomlagoon.JSON
     {
         private readonly List<JSONValue> _values = new List<JSONValue>();
 
-        public JSONValue this[int index]
-        {
-            get { return _values[index]; }
-            set { _values[index] = value; }
-        }
-
-        public int Length
-        {
-            get { return _values.Count; }
-        }
-
         public void Add(JSONValue value)
         {
             _values.Add(value);
