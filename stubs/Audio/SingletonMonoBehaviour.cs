@@ -5,14 +5,6 @@ public abstract class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBe
 {
     private static T _instance;
 
-    /// <summary>
-    /// The instance that woke last and is not destroyed; null when there is none.
-    /// </summary>
-    public static T Instance
-    {
-        get { return _instance; }
-    }
-
     public static bool DoesInstanceExist()
     {
         return (object) _instance != null;

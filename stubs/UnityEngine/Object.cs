@@ -612,15 +612,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.Done = true;
-                Coroutines.Remove(routine);
-            }
-        }
-
 
         public void StopAllCoroutines()
         {

@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class Time
     {
         internal static double CurrentTime;
-        private static double _unscaledTime;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
@@ -21,13 +20,11 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             CurrentTime += deltaTime;
-            _unscaledTime += dt;
         }
 
         internal static void Reset()
         {
             CurrentTime = 0;
-            _unscaledTime = 0;
             deltaTime = 0f;
             unscaledDeltaTime = 0f;
             timeScale = 1f;
@@ -82,7 +79,6 @@ namespace UnityEngine
         private sealed class Store
         {
             public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -118,7 +114,6 @@ namespace UnityEngine
         private static void Remove(Store data, string key)
         {
             data.Ints.Remove(key);
-            data.Floats.Remove(key);
             data.Strings.Remove(key);
         }
 
@@ -144,14 +139,13 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             var data = Data;
-            return data.Ints.ContainsKey(key) || data.Floats.ContainsKey(key) || data.Strings.ContainsKey(key);
+            return data.Ints.ContainsKey(key) || data.Strings.ContainsKey(key);
         }
 
         public static void DeleteAll()
         {
             var data = Data;
             data.Ints.Clear();
-            data.Floats.Clear();
             data.Strings.Clear();
         }
 
