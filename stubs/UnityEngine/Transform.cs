@@ -1,5 +1,4 @@
 // Stand-in for the game engine (UnityEngine): Transform, RectTransform and Rect.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,5 +1,4 @@
 // Stand-in for the game engine (UnityEngine): UnityEngine.Events, UnityEngine.EventSystems and UnityEngine.UI.
-using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -96,14 +95,6 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type
-        {
-            Simple,
-            Sliced,
-            Tiled,
-            Filled
-        }
-
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
     }
@@ -182,13 +173,6 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Constraint
-        {
-            Flexible,
-            FixedColumnCount,
-            FixedRowCount
-        }
-
         public int constraintCount { get; set; } = 2;
         public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
         public Vector2 spacing { get; set; }
