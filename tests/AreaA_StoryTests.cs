@@ -217,6 +217,7 @@ public class AreaA_StoryTests : GameTest
         foreach (var lvl in new[] { 0, 1, 2 }) st.AddKill(Enemies.Enemy.EnemiesTypes.SpiderMama, lvl, 1);
         st.AddKill(Enemies.Enemy.EnemiesTypes.SpiderBaby, 1, 1);
         Assert.Equal(3, st.GetKillCount(Enemies.Enemy.EnemiesTypes.SpiderMama));
+        Assert.Equal(1, st.GetKillCount(Enemies.Enemy.EnemiesTypes.SpiderBaby));
     }
 
     [Theory]

@@ -197,6 +197,11 @@ public class AreaD_PlayerTests : GameTest
 		Assert.Equal(20, r.Ammo);
 		Assert.Equal("FULL", r.CurrentReloadLabel.text);
 		Assert.Equal(5, S.GetAmmoCollected(true));
+		var bare = new GameObject("bare").AddComponent<Recycler>();
+		bare.AmmoCapacity = 20;
+		Engine.Step();
+		bare.Reload(2);
+		Assert.Equal(2, bare.Ammo);
 	}
 
 	[Fact]

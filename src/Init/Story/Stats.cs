@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Boomlagoon.JSON;
 using Enemies;
 using Player;
@@ -369,17 +370,15 @@ namespace Init.Story
 
         public int GetKillCount(Enemy.EnemiesTypes type, bool onlyCurrentWave = true)
         {
-            // Sums levels 0, 1, 2 and so on up to the first missing level: with only levels 0 and
-            // 2 recorded, level 2 is not counted.
-            var i = 0;
+            // Sums every recorded level, "<type><level>Killed", a missing level included: with
+            // only levels 1 and 2 recorded, both are counted.
             var nb = 0;
-            var enemyKey = type + i.ToString() + EnemyKilledKey;
+            var statsToUse = onlyCurrentWave ? _currentLevelStatistics : Statistics;
 
-            while (Contains(enemyKey, onlyCurrentWave))
+            foreach (var stat in statsToUse)
             {
-                nb += GetCount(enemyKey, onlyCurrentWave);
-                enemyKey = type + (i+1).ToString() + EnemyKilledKey;
-                ++i;
+                if (Regex.IsMatch(stat.Key, "^" + type + @"\d+" + EnemyKilledKey + "$"))
+                    nb += (int) stat.Value.Number;
             }
 
             return nb;

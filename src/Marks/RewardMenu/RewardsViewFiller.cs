@@ -86,6 +86,7 @@ namespace Marks.RewardMenu
 		void OnDestroy()
 		{
 			DescriptionPanel.RewardCollected -= OnRewardCollected;
+			Init.Story.Story.StoryLoaded -= Initialize;
 		}
 
 		/// <summary>

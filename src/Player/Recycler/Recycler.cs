@@ -146,7 +146,8 @@ namespace Player.Recycler
 			AudioController.Play("scraps_vacuumed");
 
 			this.OnAmmoReloaded();
-			this._currentReloadTween.SetTrigger("tween");
+			if (this._currentReloadTween != null)
+				this._currentReloadTween.SetTrigger("tween");
 
 			ReloadAmmo(nb);
 

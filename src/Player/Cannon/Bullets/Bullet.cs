@@ -137,14 +137,14 @@ namespace Player.Cannon.Bullets
 			GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 
 			// Vector2.Angle is unsigned (0 to 180), so the side of the shield centre gives the
-			// sign. Rotate adds this angle to the current heading.
+			// sign. The bullet is turned to this angle, whatever its heading was.
 			var dir = transform.position - something.transform.position;
 			float angle = Vector2.Angle(Vector2.right, dir);
 
 			if (dir.y < 0)
 				angle *= -1;
 
-			transform.Rotate(Vector3.forward, angle);
+			transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 			GetComponent<Rigidbody2D>().velocity = BulletForce;
 
 			if (this.OnBounce != null)
