@@ -374,10 +374,11 @@ namespace Init.Story
             // only levels 1 and 2 recorded, both are counted.
             var nb = 0;
             var statsToUse = onlyCurrentWave ? _currentLevelStatistics : Statistics;
+            var levelKey = new Regex("^" + type + @"\d+" + EnemyKilledKey + "$");
 
             foreach (var stat in statsToUse)
             {
-                if (Regex.IsMatch(stat.Key, "^" + type + @"\d+" + EnemyKilledKey + "$"))
+                if (levelKey.IsMatch(stat.Key))
                     nb += (int) stat.Value.Number;
             }
 
