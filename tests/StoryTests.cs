@@ -16,7 +16,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class AreaA_StoryTests : GameTest
+public class StoryTests : GameTest
 {
     static string Scene => SceneManager.GetActiveScene().name;
 

@@ -21,7 +21,7 @@ using Xunit;
 using Recycler = Player.Recycler.Recycler;
 using WT = UI.Tutorial.game_specifics.Wait.WaitForWeaponFired.WaitType;
 
-public class AreaF_TutorialTests : GameTest
+public class TutorialTests : GameTest
 {
 	// Logs messages (i, o) and work (I, O) it receives.
 	public class Log : WorkStep
@@ -36,7 +36,7 @@ public class AreaF_TutorialTests : GameTest
 
 	SpaceShip ship; Recycler rec; Collider2D zone; Text d;
 
-	public AreaF_TutorialTests()
+	public TutorialTests()
 	{
 		AGarbage.AllGarbages.Clear();
 		typeof(Story).GetField("StoryLoaded", (BindingFlags)40).SetValue(null, null);

@@ -14,11 +14,11 @@ using Xunit;
 using static Enemies.Enemy;
 using static Player.BulletPool;
 
-public class AreaB_MarksTests : GameTest
+public class MarksTests : GameTest
 {
 	class Ability : ASpecialAbility { protected override void Shoot() { } }
 
-	public AreaB_MarksTests() { Stats.Instance.Init(); }
+	public MarksTests() { Stats.Instance.Init(); }
 
 	static Mark M(Type t) => (Mark)new GameObject(t.Name).AddComponent(t);
 	// The engine clicks only interactable buttons.

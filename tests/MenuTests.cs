@@ -18,9 +18,9 @@ using Tr = UnityEngine.UI.Selectable.Transition;
 using V = Init.GameMode.Versions;
 using Dir = UI.MainMenu.MenuSimplePositioner.MoveDirection;
 
-public class AreaE_MenuTests : GameTest
+public class MenuTests : GameTest
 {
-	public AreaE_MenuTests() { AudioController.MuteSound(false); }
+	public MenuTests() { AudioController.MuteSound(false); }
 
 	static GameObject Selected => EventSystem.current.currentSelectedGameObject;
 	static string Scene => SceneManager.GetActiveScene().name;

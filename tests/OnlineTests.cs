@@ -13,12 +13,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class AreaC_OnlineTests : GameTest, IDisposable
+public class OnlineTests : GameTest, IDisposable
 {
     IAPPriceDisplay _gem, _rec;
     IAPGemValue _gemValue;
 
-    public AreaC_OnlineTests() { PlayGamesPlatform.Activate().SignOut(); Social.Active = null; AudioController.MuteSound(false); }
+    public OnlineTests() { PlayGamesPlatform.Activate().SignOut(); Social.Active = null; AudioController.MuteSound(false); }
 
     // Static game events must not keep this test's listeners.
     public void Dispose() { foreach (var g in UnityEngine.Object.FindObjectsOfType<GameAchievements>()) UnityEngine.Object.DestroyImmediate(g); }

@@ -13,12 +13,12 @@ using Xunit;
 using BT = Player.BulletPool.BulletType;
 using Recycler = Player.Recycler.Recycler;
 
-public class AreaD_PlayerTests : GameTest
+public class PlayerTests : GameTest
 {
 	List<string> ev = new List<string>();
 	Stats S = Stats.Instance;
 
-	public AreaD_PlayerTests()
+	public PlayerTests()
 	{
 		S.ResetTempStats();
 		Bullet.BonusHitFactor = 1;
