@@ -7,11 +7,11 @@ namespace Marks
 	{
 		public override bool Obtained()
 		{
-			int spiderMammaPerfectCount = Stats.Instance.GetKillCount(Enemy.EnemiesTypes.SpiderMama);
-			int nbSShot = Stats.Instance.GetSpiderMamaPerfectCount();
+			int nbSpiderMamaKilled = Stats.Instance.GetKillCount(Enemy.EnemiesTypes.SpiderMama);
+			int nbPerfectKills = Stats.Instance.GetSpiderMamaPerfectCount();
 
 			// Needs more than 3 SpiderMama kills, with perfect kills at least half of them.
-			return 2 * nbSShot >= spiderMammaPerfectCount && spiderMammaPerfectCount > 3;
+			return 2 * nbPerfectKills >= nbSpiderMamaKilled && nbSpiderMamaKilled > 3;
 		}
 	}
 }
