@@ -44,9 +44,9 @@ namespace Init.Story
         public void CurrentLevelCompleted()
         {
             // LevelSelector.SelectedLevel must match a level in the story; otherwise
-            // _findCurrentLevel returns null and the lookup below throws.
+            // FindCurrentLevel returns null and the lookup below throws.
             var medal = MedalForLevel();
-            var currentLevel = _findCurrentLevel();
+            var currentLevel = FindCurrentLevel();
             var currentProgress = Progression[currentLevel["id"].Str];
             
             // First completion of this level: the medal is stored as it is.
@@ -116,7 +116,7 @@ namespace Init.Story
         /// <summary>
         /// Returns null when no level's levelfile equals the selected level.
         /// </summary>
-        private JSONObject _findCurrentLevel()
+        private JSONObject FindCurrentLevel()
         {
             var currentLevel = LevelSelector.SelectedLevel;
             var availableLevels = StoryHelper.Levels(_story);
