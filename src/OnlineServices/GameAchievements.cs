@@ -65,7 +65,7 @@ namespace OnlineServices
 		private static void DamageOverTimeReport(string dotEffectName)
 		{
 			// Matched by exact name. Other damage-over-time effects never count.
-			if (dotEffectName == "Acid")
+			if (dotEffectName == AcidBullet.EffectName)
 				AchievementsConnection.Report(Names.Chemist);
 		}
 
@@ -95,10 +95,7 @@ namespace OnlineServices
 		private static void TimeFreezeReporter(Enemy[] frozenEnemies)
 		{
 			// SingleOrDefault throws if more than one Moskitor is frozen at the same time.
-			Enemy enemy = frozenEnemies.SingleOrDefault(frozenEnemy => frozenEnemy.Type == Enemy.EnemiesTypes.Moskitor);
-			Moskitor moskitor = null;
-			if (enemy != null)
-				moskitor = enemy as Moskitor;
+			Moskitor moskitor = frozenEnemies.SingleOrDefault(frozenEnemy => frozenEnemy.Type == Enemy.EnemiesTypes.Moskitor) as Moskitor;
 			// Only counts while the boss is attacking the wall.
 			if (moskitor != null && moskitor.CurrentBehaviour == Boss.ABoss.State.AttackingWall)
 				AchievementsConnection.Report(Names.CantTouchThis);
