@@ -130,7 +130,7 @@ namespace UI.MainMenu
 
 		public void AskQuit()
 		{
-			ConfirmBox.PromptYesNo = string.Format("Leave the battlefield?");
+			ConfirmBox.PromptYesNo = "Leave the battlefield?";
 			ConfirmBox.OnConfirm += () => { Navigation.Quit(); };
 			ConfirmBox.gameObject.SetActive(true);
 		}
