@@ -57,15 +57,15 @@ namespace Init.Story
 
         private void UpdateToStoryVersion2(JSONObject progression)
         {
-            if (!progression.ContainsKey("gemsCollected"))
+            if (!progression.ContainsKey(Story.GemsKey))
             {
                 // Saves that lack a gem balance start with 10.
-                progression.Add("gemsCollected", 10);
+                progression.Add(Story.GemsKey, 10);
             }
             
             var upgrades = new Upgrades(_story, progression);
             
-            var metalStorageValues = upgrades.Values(global::Player.Upgrade.MetalStorage);
+            var metalStorageValues = upgrades.Values(Upgrade.MetalStorage);
             var index = metalStorageValues.Length - 1;
             // With ascending values this picks the lowest storage level that holds the current
             // metal, capped at the last level: for values {100, 200, 400}, 150 metal gives index 1
@@ -74,7 +74,7 @@ namespace Init.Story
             {
                 --index;
             }
-            progression.Add(upgrades.Id(global::Player.Upgrade.MetalStorage), index);
+            progression.Add(upgrades.Id(Upgrade.MetalStorage), index);
 
             foreach (var upgrade in Upgrades.AllUpgrades)
             {
