@@ -61,12 +61,12 @@ namespace UI.Tutorial.game_specifics.Wait
                 _upgradeLevel = BossGarbage.Instance.UpgradeLevel;
 
                 // Only accept it, if the player didn't already have this weapon
-                JSONArray BigGuns = Init.Story.StoryHelper.BigGunsJson(Init.Story.Story.Instance.StoryJson());
+                JSONArray bigGuns = Init.Story.StoryHelper.BigGunsJson(Init.Story.Story.Instance.StoryJson());
 
                 // The early exit happens when the weapon is owned and NeedBigGun is false, or when
                 // it is not owned and NeedBigGun is true. The other two cases fall through and
                 // keep waiting.
-                if (BigGuns.Any(x => x.Obj["text"].Str == BossGarbage.Instance.WeaponName))
+                if (bigGuns.Any(x => x.Obj["text"].Str == BossGarbage.Instance.WeaponName))
                 {
                     if (NeedBigGun == false)
                     {                        
