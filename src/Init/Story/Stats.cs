@@ -310,15 +310,6 @@ namespace Init.Story
         }
 
         /// <summary>
-        /// onlyCurrentWave true means the current level's counts, false the lifetime totals.
-        /// </summary>
-        private bool Contains(string key, bool onlyCurrentWave)
-        {
-            var statsToUse = onlyCurrentWave ? _currentLevelStatistics : Statistics;
-            return statsToUse.ContainsKey(key);
-        }
-
-        /// <summary>
         /// Reading a missing key adds it with 0, so plain getters also add keys, and those keys are
         /// written on the next Save.
         /// </summary>
